@@ -51,11 +51,10 @@ namespace Verse
 
 	public class Pawn_CarryTracker
 	{
-		public Thing CarriedThing;
-
+		// The pawn carries nothing here.
 		public int AvailableStackSpace( ThingDef td )
 		{
-			return td.stackLimit - ( CarriedThing?.def == td ? CarriedThing.stackCount : 0 );
+			return td.stackLimit;
 		}
 	}
 
@@ -129,7 +128,6 @@ namespace RimWorld
 
 	public static class StatExtension
 	{
-		// The values that the game's part set; no skill or capacity math.
 		public static Dictionary<(Thing, StatDef), float> values = new Dictionary<(Thing, StatDef), float>( );
 
 		public static float GetStatValue( this Thing thing, StatDef stat, bool applyPostProcess )
@@ -156,12 +154,10 @@ namespace RimWorld
 			return Toils( );
 		}
 
-		// A toil with only an init action, one with only 240 ticks, then the timed wait.
+		// Only the last is the timed wait.
 		internal static IEnumerable<Toil> Toils( )
 		{
-			yield return new Toil { initAction = ( ) => { } };
-			yield return new Toil { defaultDuration = 240 };
-			yield return new Toil { initAction = ( ) => { }, defaultDuration = 240 };
+			return new[ ] { new Toil { initAction = ( ) => { } }, new Toil { defaultDuration = 240 }, new Toil { initAction = ( ) => { }, defaultDuration = 240 } };
 		}
 	}
 
