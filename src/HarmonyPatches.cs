@@ -51,14 +51,14 @@ namespace SkilledRefueling
 					int fuelToRefuel = -1;
 					Job job = __instance.job;
 					CompRefuelable compRefuelable = job.GetTarget( TargetIndex.A ).Thing.TryGetComp<CompRefuelable>( );
-					int fuleTankCount = compRefuelable.GetFuelCountToFullyRefuel( );
+					int fuelTankCount = compRefuelable.GetFuelCountToFullyRefuel( );
 					Thing thing = job.GetTarget( TargetIndex.B ).Thing;
 					// The fuel loaded is the smallest of three amounts: what the tank still takes,
 					// what the pawn can carry of that fuel def, and the size of the target B
 					// stack.
 					fuelToRefuel = Mathf.Min( new int[ ]
 					{
-						fuleTankCount,
+						fuelTankCount,
 						__instance.pawn.carryTracker.AvailableStackSpace( thing.def ),
 						thing.stackCount
 					} );
@@ -87,11 +87,11 @@ namespace SkilledRefueling
 					int fuelToRefuel = -1;
 					Job job = __instance.job;
 					CompRefuelable compRefuelable = job.GetTarget( TargetIndex.A ).Thing.TryGetComp<CompRefuelable>( );
-					int fuleTankCount = compRefuelable.GetFuelCountToFullyRefuel( );
+					int fuelTankCount = compRefuelable.GetFuelCountToFullyRefuel( );
 					Thing thing = job.GetTarget( TargetIndex.B ).Thing;
 					fuelToRefuel = Mathf.Min( new int[ ]
 					{
-						fuleTankCount,
+						fuelTankCount,
 						__instance.pawn.carryTracker.AvailableStackSpace( thing.def ),
 						thing.stackCount
 					} );
