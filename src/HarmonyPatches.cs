@@ -30,9 +30,9 @@ namespace SkilledRefueling
 			Harmony harmony = new Harmony("rimworld.calnonia.skilledRefueling.main");
 
 			// Only postfixes are used, so the stock toils are built first and then changed.
-			harmony.Patch(AccessTools.Method(typeof(JobDriver_Refuel), "MakeNewToils", null, null), null, new HarmonyMethod(patchType, "JobDriverRefuel_MakeNewToils_Postfix"), null);
+			harmony.Patch(AccessTools.Method(typeof(JobDriver_Refuel), "MakeNewToils"), null, new HarmonyMethod(patchType, "JobDriverRefuel_MakeNewToils_Postfix"));
 
-			harmony.Patch(AccessTools.Method(typeof(JobDriver_RefuelAtomic), "MakeNewToils", null, null), null, new HarmonyMethod(patchType, "JobDriverRefuelAtomic_MakeNewToils_Postfix"), null);
+			harmony.Patch(AccessTools.Method(typeof(JobDriver_RefuelAtomic), "MakeNewToils"), null, new HarmonyMethod(patchType, "JobDriverRefuelAtomic_MakeNewToils_Postfix"));
 
 		}
 

@@ -22,7 +22,7 @@ namespace SkilledRefueling
 			// valid on its expiry tick itself.
 			if ( !cachedRefuelingSpeeds.ContainsKey( pawn ) || cachedRefuelingSpeeds[ pawn ].validUntilTick < Find.TickManager.TicksGame )
 			{
-				float refuelingSpeed = pawn.GetStatValue( StatDefOfLocal.RefuelingSpeed, true );
+				float refuelingSpeed = pawn.GetStatValue( StatDefOfLocal.RefuelingSpeed );
 				cachedRefuelingSpeeds[ pawn ] = new CachedRefuelingSpeed( Find.TickManager.TicksGame+60, refuelingSpeed );
 				return refuelingSpeed;
 			}

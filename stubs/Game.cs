@@ -130,7 +130,7 @@ namespace RimWorld
 	{
 		public static Dictionary<(Thing, StatDef), float> values = new Dictionary<(Thing, StatDef), float>( );
 
-		public static float GetStatValue( this Thing thing, StatDef stat, bool applyPostProcess )
+		public static float GetStatValue( this Thing thing, StatDef stat )
 		{
 			return values.TryGetValue( ( thing, stat ), out float value ) ? value : stat.defaultBaseValue;
 		}
